@@ -1,0 +1,27 @@
+// Stand-ins for the store assets the scripts use (vehicle camera, third-person motor, UI tween),
+// not the assets themselves: only the members the scripts call.
+using UnityEngine;
+
+namespace EVP
+{
+    public class VehicleCameraController : MonoBehaviour
+    {
+        public Transform target;
+    }
+}
+
+namespace Invector
+{
+    public class vThirdPersonMotor : MonoBehaviour
+    {
+        public float timeScale = 1f;
+    }
+}
+
+public class EasyTween : MonoBehaviour
+{
+    public void OpenCloseObjectAnimation()
+    {
+        gameObject.SetActive(!gameObject.activeSelf);
+    }
+}

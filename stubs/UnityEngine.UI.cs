@@ -1,0 +1,7 @@
+// Stand-in for Unity's UI text, not the engine's: only the member the scripts call.
+namespace UnityEngine.UI;
+
+public class Text : Component
+{
+    public string text;
+}
