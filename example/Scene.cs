@@ -1,5 +1,4 @@
-// Plays the Unity editor's and engine's part: builds the level, fills the scripts' inspector
-// fields and runs frames on the engine stand-in in stubs/.
+// Plays the Unity editor's and engine's part: builds the level, fills the inspector fields, runs frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,10 +19,10 @@ public class Scene
         ui.vehicleControls = new GameObject();
         ui.levelCompletePanel = Hidden();
         ui.levelFailedPanel = Hidden();
-        GameObject player = new GameObject();
-        player.tag = "Player";
-        player.AddComponent<Invector.vThirdPersonMotor>();
         GameManager gm = new GameObject().AddComponent<GameManager>();
+        gm.player = new GameObject();
+        gm.player.tag = "Player";
+        gm.player.AddComponent<Invector.vThirdPersonMotor>();
         gm.uicontroller = ui;
         gm.Lightning = true;
         gm.levelEnemies = 3;

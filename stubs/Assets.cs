@@ -1,5 +1,4 @@
-// Stand-ins for the store assets the scripts use (vehicle camera, third-person motor, UI tween),
-// not the assets themselves: only the members the scripts call.
+// Stand-ins for the store assets the scripts use, with only the members they call.
 using UnityEngine;
 
 namespace EVP

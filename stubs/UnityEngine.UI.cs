@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI text, not the engine's: only the member the scripts call.
+// Stand-in for Unity's UI text, with only the member the scripts call.
 namespace UnityEngine.UI;
 
 public class Text : Component

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, not the engine: only the members the game's scripts call.
-// MonoBehaviour.Frame plays the engine's part of one frame.
+// Stand-in for the Unity engine, with only the members the scripts call; Frame runs one frame.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -77,12 +76,8 @@ public class MonoBehaviour : Component
     }
     public static void Frame(float seconds)
     {
-        foreach (MonoBehaviour behaviour in GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray())
+        foreach (MonoBehaviour behaviour in GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.gameObject.activeSelf).ToArray())
         {
-            if (!behaviour.gameObject.activeSelf)
-            {
-                continue;
-            }
             IEnumerator[] waiting = behaviour.coroutines.ToArray();
             if (!behaviour.started)
             {
@@ -103,21 +98,13 @@ public class MonoBehaviour : Component
     }
 }
 
-public class WaitForSeconds
+public class WaitForSeconds(float seconds)
 {
-    public float left;
-
-    public WaitForSeconds(float seconds)
-    {
-        left = seconds;
-    }
+    public float left = seconds;
 }
 
-public class WaitForSecondsRealtime : WaitForSeconds
+public class WaitForSecondsRealtime(float seconds) : WaitForSeconds(seconds)
 {
-    public WaitForSecondsRealtime(float seconds) : base(seconds)
-    {
-    }
 }
 
 public static class Time
