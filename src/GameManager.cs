@@ -142,8 +142,11 @@ public class GameManager : MonoBehaviour
     public IEnumerator LevelComplete(int delay)
     {
         yield return new WaitForSeconds(delay);
-        // Freezes only the player's motor and leaves Time.timeScale as it is.
-        GameObject.FindGameObjectWithTag("Player").GetComponent<Invector.vThirdPersonMotor>().timeScale = 0f;
+        // Freezes only the player's motor, if one is tagged Player, and leaves Time.timeScale as it is.
+        if (GameObject.FindGameObjectWithTag("Player") != null)
+        {
+            GameObject.FindGameObjectWithTag("Player").GetComponent<Invector.vThirdPersonMotor>().timeScale = 0f;
+        }
         Debug.Log("LevelCompleted");
         uicontroller.LevelComplete();
     }

@@ -94,9 +94,12 @@ public class GameTests
         Assert.Equal(allKilledComplete, gm.player.GetComponent<Invector.vThirdPersonMotor>().timeScale == 0f);
     }
 
-    [Fact]
-    public void LevelCompleteDirectWaitsForItsDelay()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void LevelCompleteDirectWaitsForItsDelay(bool playerThere)
     {
+        gm.player.SetActive(playerThere);
         gm.LevelComplete_Direct(1);
         Scene.Run(0.9f);
         Assert.False(Completed());
